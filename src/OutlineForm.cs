@@ -41,7 +41,6 @@ namespace App
             MaximizeBox = false;
             MinimizeBox = false;
             Name = StringDecoder.DecodeBitPacked(new byte[] { 14, 29, 20, 22, 28, 25, 3, 15, 14, 29, 6, 6, 18, 27, 19, 5, 8, 25, 23, 23, 4, 27, 8 });
-            ShowIcon = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.Manual;
             TopMost = true;
