@@ -115,18 +115,18 @@ namespace App.Tests
         }
 
         [Theory]
-        [InlineData(300, 900, 200, 100, false, 400)] // no room below: above the target
-        [InlineData(0, 200, 100, 100, true, 0)] // x clamped at the left edge
-        [InlineData(1180, 200, 100, 100, true, -1)] // x clamped at the right edge
-        public void PickerPlacementKeepsItOnTheScreen(int left, int top, int width, int height, bool below, int x)
+        [InlineData(300, 900, 200, 100, "above")] // no room below
+        [InlineData(0, 200, 100, 100, "left")] // x clamped at the left edge
+        [InlineData(1180, 200, 100, 100, "right")] // x clamped at the right edge
+        public void PickerPlacementKeepsItOnTheScreen(int left, int top, int width, int height, string place)
         {
             Rectangle bounds = new Rectangle(left, top, width, height);
             StartOver(bounds);
             Assert.True(PumpUntil(() => Boxes() == bounds));
 
             int screenWidth = Screen.PrimaryScreen.Bounds.Width;
-            Assert.Equal(below ? top + height + 2 : top - picker.Height - 2, picker.Top);
-            Assert.Equal(x == 400 ? left + width / 2 - picker.Width / 2 : x >= 0 ? x : screenWidth - picker.Width, picker.Left);
+            Assert.Equal(place == "above" ? top - picker.Height - 2 : top + height + 2, picker.Top);
+            Assert.Equal(place == "left" ? 0 : place == "right" ? screenWidth - picker.Width : left + width / 2 - picker.Width / 2, picker.Left);
         }
     }
 }
