@@ -18,6 +18,10 @@ namespace App
             {
                 components.Dispose();
             }
+            if (disposing && fillPicture.Image != null)
+            {
+                fillPicture.Image.Dispose();
+            }
             base.Dispose(disposing);
         }
 

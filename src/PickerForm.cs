@@ -140,10 +140,10 @@ namespace App
             leftBox.ValueChanged -= new EventHandler(OnBoundsChanged);
             // Values are clamped to the box limits because setting NumericUpDown.Value outside
             // Minimum..Maximum throws ArgumentOutOfRangeException.
-            leftBox.Value = Math.Max(bounds.czc, leftBox.Minimum);
+            leftBox.Value = Math.Min(Math.Max(bounds.czc, leftBox.Minimum), leftBox.Maximum);
             leftBox.ValueChanged += new EventHandler(OnBoundsChanged);
             topBox.ValueChanged -= new EventHandler(OnBoundsChanged);
-            topBox.Value = Math.Max(bounds.czd, topBox.Minimum);
+            topBox.Value = Math.Min(Math.Max(bounds.czd, topBox.Minimum), topBox.Maximum);
             topBox.ValueChanged += new EventHandler(OnBoundsChanged);
             widthBox.ValueChanged -= new EventHandler(OnBoundsChanged);
             widthBox.Value = Math.Min(bounds.cze - bounds.czc, widthBox.Maximum);

@@ -68,6 +68,19 @@ namespace App.Tests
         }
 
         [Fact]
+        public void TrackingClampsTheBoxesToTheirLimits()
+        {
+            StartOver(new Rectangle(300, 200, 200, 100));
+            picker.pauseCheckBox.Checked = true;
+            picker.leftBox.Maximum = 100;
+            picker.topBox.Maximum = 100;
+
+            picker.GetType().GetMethod("TrackCursor", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(picker, new object[] { picker, EventArgs.Empty });
+
+            Assert.Equal(new Rectangle(100, 100, 200, 100), Boxes());
+        }
+
+        [Fact]
         public void EditingABoxMovesTheFrame()
         {
             StartOver(new Rectangle(300, 200, 200, 100));
