@@ -9,10 +9,10 @@ namespace App
     [StructLayout(LayoutKind.Sequential)]
     internal struct OutputId
     {
-        public int czc;
-        public int czd;
-        public int cze;
-        public int czf;
+        public int Left;
+        public int Top;
+        public int Right;
+        public int Bottom;
     }
 
     /// <summary>
@@ -21,8 +21,8 @@ namespace App
     [StructLayout(LayoutKind.Sequential)]
     internal struct NativePoint
     {
-        public int czs;
-        public int czt;
+        public int X;
+        public int Y;
     }
 
     internal static class Gdi32Native
@@ -30,15 +30,15 @@ namespace App
         /// <summary>
         /// The window at a screen point (WindowFromPoint).
         /// </summary>
-        [DllImport("user32.dll", EntryPoint = "WindowFromPoint")]
-        internal static extern IntPtr bon(NativePoint point);
+        [DllImport("user32.dll")]
+        internal static extern IntPtr WindowFromPoint(NativePoint point);
 
         /// <summary>
         /// The screen rectangle of a window (GetWindowRect).
         /// </summary>
-        [DllImport("user32.dll", EntryPoint = "GetWindowRect")]
+        [DllImport("user32.dll")]
         [return: MarshalAs(UnmanagedType.Bool)]
-        internal static extern bool boe(IntPtr window, out OutputId rect);
+        internal static extern bool GetWindowRect(IntPtr window, out OutputId rect);
     }
 
     /// <summary>

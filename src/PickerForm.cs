@@ -49,7 +49,7 @@ namespace App
             // An immediate first pass fills the boxes before the timer starts; an all-zero
             // selection afterwards means nothing was picked, so outlines collapse to zero size.
             TrackCursor(null, null);
-            if (selection.czc == 0 && selection.czd == 0 && selection.cze == 0 && selection.czf == 0)
+            if (selection.Left == 0 && selection.Top == 0 && selection.Right == 0 && selection.Bottom == 0)
             {
                 leftOutline.Size = new Size(0, 0);
                 topOutline.Size = new Size(0, 0);
@@ -84,10 +84,10 @@ namespace App
             int x;
             int y;
             var cursorForX = Cursor.Position;
-            point.czs = cursorForX.X;
+            point.X = cursorForX.X;
             var cursorForY = Cursor.Position;
-            point.czt = cursorForY.Y;
-            handle = Gdi32Native.bon(point);
+            point.Y = cursorForY.Y;
+            handle = Gdi32Native.WindowFromPoint(point);
             if (handle == IntPtr.Zero)
             {
                 return;
@@ -97,15 +97,15 @@ namespace App
             if (handle == Handle || handle == leftOutline.Handle || handle == leftOutline.fillPicture.Handle ||
                 handle == topOutline.Handle || handle == topOutline.fillPicture.Handle || handle == rightOutline.Handle ||
                 handle == rightOutline.fillPicture.Handle || handle == bottomOutline.Handle || handle == bottomOutline.fillPicture.Handle ||
-                point.czs >= Location.X && point.czs <= Location.X + Width &&
-                point.czt >= Location.Y && point.czt <= Location.Y + Height)
+                point.X >= Location.X && point.X <= Location.X + Width &&
+                point.Y >= Location.Y && point.Y <= Location.Y + Height)
             {
                 return;
             }
             targetHandle = handle;
-            Gdi32Native.boe(handle, out bounds);
+            Gdi32Native.GetWindowRect(handle, out bounds);
             // Desktop Window Manager frame bounds are only queried on major version 6 or later; on
-            // older systems the rectangle from Gdi32Native.boe is kept.
+            // older systems the rectangle from Gdi32Native.GetWindowRect is kept.
             if (Environment.OSVersion.Version.Major >= 6)
             {
                 buffer = IntPtr.Zero;
@@ -130,7 +130,7 @@ namespace App
             }
             // Nothing changes when the window under the cursor reports the same rectangle, which
             // avoids repositioning and refocusing every 100 ms tick.
-            if (selection.czd == bounds.czd && selection.czc == bounds.czc && selection.cze == bounds.cze && selection.czf == bounds.czf)
+            if (selection.Top == bounds.Top && selection.Left == bounds.Left && selection.Right == bounds.Right && selection.Bottom == bounds.Bottom)
             {
                 return;
             }
@@ -140,21 +140,21 @@ namespace App
             leftBox.ValueChanged -= new EventHandler(OnBoundsChanged);
             // Values are clamped to the box limits because setting NumericUpDown.Value outside
             // Minimum..Maximum throws ArgumentOutOfRangeException.
-            leftBox.Value = Math.Min(Math.Max(bounds.czc, leftBox.Minimum), leftBox.Maximum);
+            leftBox.Value = Math.Min(Math.Max(bounds.Left, leftBox.Minimum), leftBox.Maximum);
             leftBox.ValueChanged += new EventHandler(OnBoundsChanged);
             topBox.ValueChanged -= new EventHandler(OnBoundsChanged);
-            topBox.Value = Math.Min(Math.Max(bounds.czd, topBox.Minimum), topBox.Maximum);
+            topBox.Value = Math.Min(Math.Max(bounds.Top, topBox.Minimum), topBox.Maximum);
             topBox.ValueChanged += new EventHandler(OnBoundsChanged);
             widthBox.ValueChanged -= new EventHandler(OnBoundsChanged);
-            widthBox.Value = Math.Min(bounds.cze - bounds.czc, widthBox.Maximum);
+            widthBox.Value = Math.Min(bounds.Right - bounds.Left, widthBox.Maximum);
             widthBox.ValueChanged += new EventHandler(OnBoundsChanged);
             heightBox.ValueChanged -= new EventHandler(OnBoundsChanged);
-            heightBox.Value = Math.Min(bounds.czf - bounds.czd, heightBox.Maximum);
+            heightBox.Value = Math.Min(bounds.Bottom - bounds.Top, heightBox.Maximum);
             heightBox.ValueChanged += new EventHandler(OnBoundsChanged);
             // Centres the picker under the selection; a window from 100 to 500 with Width 275
             // gives x = 100 + 200 - 137 = 163.
-            x = selection.czc + (selection.cze - selection.czc) / 2 - Width / 2;
-            y = selection.czf + 2;
+            x = selection.Left + (selection.Right - selection.Left) / 2 - Width / 2;
+            y = selection.Bottom + 2;
             // When there is no room below the selection on the primary screen, the picker moves
             // just above its top edge instead.
             if (y + Height > Screen.PrimaryScreen.Bounds.Height)
@@ -193,14 +193,14 @@ namespace App
             }
             // Each outline is a 1-pixel strip placed around the selection; top and bottom are 4
             // pixels wider than the selection so they overlap the side strips.
-            topOutline.Location = new Point(selection.czc - 2, selection.czd - 2);
-            topOutline.Size = new Size(selection.cze - selection.czc + 4, 1);
-            leftOutline.Location = new Point(selection.czc - 2, selection.czd);
-            leftOutline.Size = new Size(1, selection.czf - selection.czd);
-            rightOutline.Location = new Point(selection.cze, selection.czd);
-            rightOutline.Size = new Size(1, selection.czf - selection.czd + 2);
-            bottomOutline.Location = new Point(selection.czc - 2, selection.czf);
-            bottomOutline.Size = new Size(selection.cze - selection.czc + 4, 1);
+            topOutline.Location = new Point(selection.Left - 2, selection.Top - 2);
+            topOutline.Size = new Size(selection.Right - selection.Left + 4, 1);
+            leftOutline.Location = new Point(selection.Left - 2, selection.Top);
+            leftOutline.Size = new Size(1, selection.Bottom - selection.Top);
+            rightOutline.Location = new Point(selection.Right, selection.Top);
+            rightOutline.Size = new Size(1, selection.Bottom - selection.Top + 2);
+            bottomOutline.Location = new Point(selection.Left - 2, selection.Bottom);
+            bottomOutline.Size = new Size(selection.Right - selection.Left + 4, 1);
             leftOutline.Visible = true;
             // Outlines are activated in turn and the picker refocused last, so it keeps keyboard
             // input for the Control shortcut.
@@ -223,19 +223,19 @@ namespace App
             bottomOutline.Close();
             // The final rectangle is read back from the boxes, so manual edits made while paused
             // are what the caller receives.
-            selection.czc = (int)leftBox.Value;
-            selection.czd = (int)topBox.Value;
-            selection.cze = (int)(leftBox.Value + widthBox.Value);
-            selection.czf = (int)(topBox.Value + heightBox.Value);
+            selection.Left = (int)leftBox.Value;
+            selection.Top = (int)topBox.Value;
+            selection.Right = (int)(leftBox.Value + widthBox.Value);
+            selection.Bottom = (int)(topBox.Value + heightBox.Value);
             Close();
         }
 
         private void OnBoundsChanged(object sender, EventArgs e)
         {
-            selection.czc = (int)leftBox.Value;
-            selection.czd = (int)topBox.Value;
-            selection.cze = (int)(leftBox.Value + widthBox.Value);
-            selection.czf = (int)(topBox.Value + heightBox.Value);
+            selection.Left = (int)leftBox.Value;
+            selection.Top = (int)topBox.Value;
+            selection.Right = (int)(leftBox.Value + widthBox.Value);
+            selection.Bottom = (int)(topBox.Value + heightBox.Value);
             UpdateOutline(false);
         }
 
