@@ -34,42 +34,42 @@ namespace App
 		{
 			InitializeComponent();
 
-			// The device DPI is read only once and cached in OsHelper.ScaleX, so later dialogs
+			// The device DPI is read only once and cached in OsHelper.DeviceDpi, so later dialogs
 			// reuse it without a Graphics object.
-			if (OsHelper.ScaleX == 0.0)
+			if (OsHelper.DeviceDpi == 0.0)
 			{
 				using (Graphics g = Graphics.FromHwnd(Handle))
 				{
-					OsHelper.ScaleX = g.DpiX;
+					OsHelper.DeviceDpi = g.DpiX;
 				}
 			}
-			// Clearing ScaleY makes ApplyDpiScale measure from OsHelper.Dpi and skip the font step
+			// Clearing AppliedDpi makes ApplyDpiScale measure from OsHelper.DesignDpi and skip the font step
 			// on this first pass.
-			OsHelper.ScaleY = 0.0f;
-			ApplyDpiScale((int)OsHelper.ScaleX);
+			OsHelper.AppliedDpi = 0.0f;
+			ApplyDpiScale((int)OsHelper.DeviceDpi);
 		}
 
 		/// <summary>
-		/// The base is OsHelper.Dpi on the first pass and the last DPI applied (ScaleY) after that,
+		/// The base is OsHelper.DesignDpi on the first pass and the last DPI applied (AppliedDpi) after that,
 		/// so repeated calls scale relative to the current size, not the designed one.
 		/// </summary>
 		private void ApplyDpiScale(int dpi)
 		{
 			float baseDpi = 0;
-			if (OsHelper.ScaleY == 0.0f)
+			if (OsHelper.AppliedDpi == 0.0f)
 			{
-				baseDpi = OsHelper.Dpi;
+				baseDpi = OsHelper.DesignDpi;
 			}
 			else
 			{
-				baseDpi = OsHelper.ScaleY;
+				baseDpi = OsHelper.AppliedDpi;
 			}
 
 			float newDpi = dpi;
 			// If the DPI is unchanged, it is only recorded and the layout is left untouched.
 			if (newDpi == baseDpi)
 			{
-				OsHelper.ScaleY = newDpi;
+				OsHelper.AppliedDpi = newDpi;
 				return;
 			}
 
@@ -80,17 +80,17 @@ namespace App
 			Scale(new SizeF(ratio, ratio));
 			// Scale would stretch the 3D separator line, so its height goes back to 2 pixels.
 			separatorLine.Size = new System.Drawing.Size(separatorLine.Width, 2);
-			if (OsHelper.ScaleY != 0.0f)
+			if (OsHelper.AppliedDpi != 0.0f)
 			{
-				// Together with the next lines this gives Font.Size * newDpi / ScaleY. For
-				// example, 9 pt with ScaleY 96 and newDpi 144 becomes 13.5 pt.
-				float fontSize = Font.Size * (OsHelper.ScaleX / OsHelper.ScaleY);
-				float factor = newDpi / OsHelper.ScaleX;
+				// Together with the next lines this gives Font.Size * newDpi / AppliedDpi. For
+				// example, 9 pt with AppliedDpi 96 and newDpi 144 becomes 13.5 pt.
+				float fontSize = Font.Size * (OsHelper.DeviceDpi / OsHelper.AppliedDpi);
+				float factor = newDpi / OsHelper.DeviceDpi;
 				Font = new System.Drawing.Font(Font.FontFamily, fontSize * factor, Font.Style);
 			}
 
 			// Records the DPI now applied, to serve as the base of the next call.
-			OsHelper.ScaleY = newDpi;
+			OsHelper.AppliedDpi = newDpi;
 			ResumeLayout();
 		}
 
@@ -100,16 +100,16 @@ namespace App
 			buyButton.Visible = false;
 			codeTextBox.Text = LicenseChecker.DecryptText(OsHelper.EncryptedCode);
 			// The status is set before the labels are localized. Both paths branch on the same
-			// Attempts value.
+			// UiLanguageId value.
 			UpdateLicenseState();
 			ApplyLocalizedText();
 		}
 
 		private void ApplyLocalizedText()
 		{
-			// Only when Attempts is 1041 are the designer texts replaced. Otherwise they stay as
+			// Only when UiLanguageId is 1041 are the designer texts replaced. Otherwise they stay as
 			// they are.
-			if (OsHelper.Attempts == 1041)
+			if (OsHelper.UiLanguageId == 1041)
 			{
 				statusLabel.Text = StringDecoder.DecodeBitPacked(new byte[]{28, 30, 5, 11, 13, 25, 20, 5, 17, 15, 23, 27, 25, 6, 16});
 				requestButton.Text = StringDecoder.DecodeBitPacked(new byte[]{29, 2, 25, 27, 25, 25, 12, 5, 20, 20, 23, 2, 28, 11, 16});
@@ -126,7 +126,7 @@ namespace App
 			// The remaining-days figure is placed between two fixed text parts when the copy is
 			// not registered.
 			bool registered = LicenseChecker.ValidateLicenseLevel();
-			if (OsHelper.Attempts == 1041)
+			if (OsHelper.UiLanguageId == 1041)
 			{
 				if (registered)
 				{
@@ -169,7 +169,7 @@ namespace App
 			// sent.
 			if (first == StringDecoder.DecodeBitPacked(new byte[]{11, 8}))
 			{
-				if (OsHelper.Attempts == 1041)
+				if (OsHelper.UiLanguageId == 1041)
 				{
 					MessageBox.Show(StringDecoder.DecodeBitPacked(new byte[]{28, 30, 2, 10, 3, 25, 12, 10, 23, 7, 17, 24, 3, 10, 23, 3, 16, 14, 19, 14, 7, 0, 29, 28, 28, 14, 1, 11, 13, 24, 28, 3, 23, 19, 17, 24, 5, 11, 15, 3, 16, 14, 30, 14, 7, 0, 13, 7, 28, 14, 0, 25, 19, 24, 28, 0, 16, 8}), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
@@ -183,7 +183,7 @@ namespace App
 
 			string p = StringDecoder.DecodeBitPacked(new byte[]{13, 1, 26, 7, 8, 28, 3, 19, 7, 8, 23, 18, 30, 29, 27, 23, 14, 28, 23, 7, 0, 24, 11, 25, 14, 1, 16, 22, 24, 11, 19, 3, 13, 29, 22, 18, 30, 24, 27, 7, 13, 4, 22, 22, 4, 26, 11, 14, 5, 29, 27, 22, 10, 24, 19, 19, 12, 13, 25, 3, 30, 24, 27, 13, 12, 16, 30, 21, 30, 28, 25, 13, 15, 1, 17, 22, 24, 26, 11, 3, 13, 12, 19, 6, 16, 27, 27, 19, 14, 17, 18, 22, 8, 23, 27, 2, 14, 21, 26, 7, 8, 27, 27, 14, 11, 29, 20, 22, 8, 15, 8});
 
-			if (OsHelper.Attempts == 1041)
+			if (OsHelper.UiLanguageId == 1041)
 			{
 				p = p + StringDecoder.DecodeBitPacked(new byte[]{9, 24, 28, 3, 18, 21, 26, 13, 6, 9, 12, 3, 8, 17, 10, 5, 10, 9, 3, 4, 10});
 			}
@@ -214,7 +214,7 @@ namespace App
 		{
 			try
 			{
-				if (OsHelper.Attempts == 1041)
+				if (OsHelper.UiLanguageId == 1041)
 				{
 					System.Diagnostics.Process.Start(StringDecoder.DecodeBitPacked(new byte[]{13, 21, 16, 22, 18, 27, 3, 20, 13, 28, 29, 6, 4, 27, 3, 21, 12, 21, 25, 22, 22, 30, 9, 14, 12, 5, 26, 19, 4, 12, 26, 0, 12, 29, 22, 22, 2, 26, 11, 12, 5, 25, 17, 22, 30, 27, 9, 31, 14, 13, 26, 22, 4, 26, 19, 5, 12, 13, 26, 3, 26}) + Application.ProductName + StringDecoder.DecodeBitPacked(new byte[]{4, 1, 6, 6, 18, 24, 27, 5, 13, 25, 25, 22, 10, 9, 19, 2, 13, 29, 18, 7, 18, 15, 8}) + codeTextBox.Text);
 				}
@@ -248,7 +248,7 @@ namespace App
 
 			if (LicenseChecker.ValidateLicenseLevel())
 			{
-				if (OsHelper.Attempts == 1041)
+				if (OsHelper.UiLanguageId == 1041)
 				{
 					statusTextBox.Text = StringDecoder.DecodeBitPacked(new byte[]{28, 30, 12, 27, 23, 26, 12, 12, 22, 11, 19, 11, 17, 2, 7, 3, 16, 6, 31, 16});
 				}
@@ -266,7 +266,7 @@ namespace App
 				// A rejected key is cleared from OsHelper.Prefix and from the box, so it is not
 				// kept.
 				OsHelper.Prefix = "";
-				if (OsHelper.Attempts == 1041)
+				if (OsHelper.UiLanguageId == 1041)
 				{
 					MessageBox.Show(StringDecoder.DecodeBitPacked(new byte[]{28, 30, 2, 10, 3, 25, 12, 10, 23, 7, 17, 24, 3, 10, 23, 3, 16, 14, 20, 30, 7, 0, 21, 4, 28, 14, 1, 11, 23, 24, 28, 3, 22, 15, 17, 24, 5, 14, 15, 3, 16, 10, 22, 30, 7, 0, 29, 28, 28, 14, 0, 26, 15, 24, 28, 1, 19, 7, 17, 24, 1, 0, 16}), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}

@@ -16,19 +16,19 @@ namespace App
         /// <summary>
         /// The DPI the forms were designed at.
         /// </summary>
-        internal const int Dpi = 96;
+        internal const int DesignDpi = 96;
 
         /// <summary>
         /// The cached device DPI.
         /// </summary>
-        internal static float ScaleX;
+        internal static float DeviceDpi;
 
         /// <summary>
         /// The DPI last applied to a form; 0 before the first pass.
         /// </summary>
-        internal static float ScaleY;
+        internal static float AppliedDpi;
 
-        internal static int Attempts
+        internal static int UiLanguageId
         {
             get { return CultureInfo.CurrentUICulture.LCID; }
         }

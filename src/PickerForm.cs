@@ -34,9 +34,9 @@ namespace App
         public PickerForm()
         {
             InitializeComponent();
-            // ScaleY is cleared before ApplyScale runs with the horizontal factor.
-            OsHelper.ScaleY = 0;
-            ApplyScale((int)OsHelper.ScaleX);
+            // AppliedDpi is cleared before ApplyScale runs with the device DPI.
+            OsHelper.AppliedDpi = 0;
+            ApplyScale((int)OsHelper.DeviceDpi);
         }
 
         private void OnFormLoad(object sender, EventArgs e)

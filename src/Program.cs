@@ -23,7 +23,7 @@ namespace App
             // is made.
             using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))
             {
-                OsHelper.ScaleX = g.DpiX;
+                OsHelper.DeviceDpi = g.DpiX;
             }
             PickerForm picker = new PickerForm();
             Application.Run(picker);

@@ -93,8 +93,8 @@ namespace App.Tests
         [Fact]
         public void DialogScalesToTheScreenDpi()
         {
-            float cached = OsHelper.ScaleX;
-            OsHelper.ScaleX = 144;
+            float cached = OsHelper.DeviceDpi;
+            OsHelper.DeviceDpi = 144;
             try
             {
                 dialog = new InfoDialog();
@@ -107,7 +107,7 @@ namespace App.Tests
             }
             finally
             {
-                OsHelper.ScaleX = cached;
+                OsHelper.DeviceDpi = cached;
             }
         }
     }

@@ -22,7 +22,7 @@ namespace App.Tests
             Cursor.Position = new Point(0, 0);
             using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))
             {
-                OsHelper.ScaleX = g.DpiX;
+                OsHelper.DeviceDpi = g.DpiX;
             }
             picker = new PickerForm();
             picker.Show();
