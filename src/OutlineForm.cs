@@ -40,7 +40,7 @@ namespace App
             AutoScaleMode = AutoScaleMode.None;
             ClientSize = new Size(135, 0);
             Controls.Add(fillPicture);
-            Font = new Font(StringDecoder.DecodeBitPacked(new byte[] { 9, 21, 18, 22, 18, 28, 19, 25, 13, 28, 16, 5, 10, 18, 8 }), 9, FontStyle.Regular, GraphicsUnit.Point, Convert.ToByte(128));
+            Font = new Font(StringDecoder.DecodeBitPacked(new byte[] { 9, 21, 18, 22, 18, 28, 19, 25, 13, 28, 16, 5, 10, 18, 8 }), 9, FontStyle.Regular, GraphicsUnit.Point, 128);
             FormBorderStyle = FormBorderStyle.None;
             MaximizeBox = false;
             MinimizeBox = false;

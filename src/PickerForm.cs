@@ -75,18 +75,15 @@ namespace App
 
         private void TrackCursor(object sender, EventArgs e)
         {
-            NativePoint point;
-            point = default(NativePoint);
+            NativePoint point = default(NativePoint);
             IntPtr handle;
             var bounds = default(OutputId);
             IntPtr buffer;
             int size;
             int x;
             int y;
-            var cursorForX = Cursor.Position;
-            point.X = cursorForX.X;
-            var cursorForY = Cursor.Position;
-            point.Y = cursorForY.Y;
+            point.X = Cursor.Position.X;
+            point.Y = Cursor.Position.Y;
             handle = Gdi32Native.WindowFromPoint(point);
             if (handle == IntPtr.Zero)
             {
@@ -369,7 +366,7 @@ namespace App
             Controls.Add(topBox);
             Controls.Add(leftBox);
             Controls.Add(promptLabel);
-            Font = new Font(StringDecoder.DecodeBitPacked(new byte[] { 9, 21, 18, 22, 18, 28, 19, 25, 13, 28, 16, 5, 10, 18, 8 }), 9, FontStyle.Regular, GraphicsUnit.Point, Convert.ToByte(128));
+            Font = new Font(StringDecoder.DecodeBitPacked(new byte[] { 9, 21, 18, 22, 18, 28, 19, 25, 13, 28, 16, 5, 10, 18, 8 }), 9, FontStyle.Regular, GraphicsUnit.Point, 128);
             FormBorderStyle = FormBorderStyle.None;
             KeyPreview = true;
             Name = StringDecoder.DecodeBitPacked(new byte[] { 14, 29, 20, 22, 28, 25, 3, 15, 14, 29, 9, 22, 10, 29, 3, 20, 13, 5, 23, 6, 14, 17, 19, 15, 14, 9, 22, 16 });
